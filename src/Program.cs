@@ -59,7 +59,7 @@ namespace ElementyProgramowaniaWspółbieżnego
 
             Console.WriteLine("Obliczenia współbieżne trwały " + czasWspolb + " ms");
             // For example, 800 ms sequential over 200 ms parallel prints 4.
-            Console.WriteLine("Przyspieszenie: "+((double)czasSekw/(double)czasWspolb));
+            Console.WriteLine("Przyspieszenie: "+((double)czasSekw/czasWspolb));
 
             Console.WriteLine("1");
             var z = Task.Run(() =>
